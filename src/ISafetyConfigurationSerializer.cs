@@ -1,4 +1,3 @@
-using NamedVersion;
 using System.Xml.Serialization;
 using VisualSafeMove2Configurations.Versions;
 
@@ -8,7 +7,6 @@ namespace VisualSafeMove2Configurations
     using System.Xml.Schema;
     using System.Linq;
     using Versions.Latest;
-    using VisualSafeMove2Configurations.IO;
 
     /// <summary>
     /// Reads, writes and validates safety configurations in XML.

@@ -5,7 +5,7 @@ using System.Xml;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
 
-namespace LockManager
+namespace VisualSafeMove2Configurations.LockManager
 {
     /// <summary>
     /// Writes and checks the checksums held on the ConfigurationSeal and ProtectedElements nodes of
@@ -161,7 +161,7 @@ namespace LockManager
                 xws.ConformanceLevel = ConformanceLevel.Fragment;
                 xws.NamespaceHandling = NamespaceHandling.OmitDuplicates;
                 XmlWriter writer = XmlWriter.Create(ms, xws);
-                GetAllProtectedElements(doc.FirstChild, writer);
+                GetAllProtectedElements(doc.DocumentElement, writer);
                 writer.Flush();
                 ms.Seek(0, SeekOrigin.Begin);
                 return md5CalculationWithRCCode.MakeChecksumString(md5object.ComputeHash(ms));

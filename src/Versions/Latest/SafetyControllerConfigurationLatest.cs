@@ -492,6 +492,42 @@ namespace VisualSafeMove2Configurations.Versions.Latest
         }
     }
     #endregion
+    #region MappedSignal
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:abb-robotics-safety-controller-configuration")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class MappedSignal
+    {
+    }
+    #endregion
+    #region MappedFuncIO
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:abb-robotics-safety-controller-configuration")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class MappedFuncIO : FuncIO
+    {
+
+        private int widthField;
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public int width
+        {
+            get
+            {
+                return this.widthField;
+            }
+            set
+            {
+                this.widthField = value;
+            }
+        }
+    }
+    #endregion
     #region Module
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
     [System.SerializableAttribute()]
@@ -1229,6 +1265,130 @@ namespace VisualSafeMove2Configurations.Versions.Latest
                 this.versionField = value;
             }
         }
+    }
+    #endregion
+    #region ConfigurationSealType
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:abb-robotics-safety-controller-configuration")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class ConfigurationSealType
+    {
+
+        private ConfigurationSealTypeProtectedElements protectedElementsField;
+
+        private string checksumField;
+
+        private System.DateTime creationDateField;
+
+        private string systemNameField;
+
+        private string swVersionField;
+
+        /// <remarks/>
+        public ConfigurationSealTypeProtectedElements ProtectedElements
+        {
+            get
+            {
+                return this.protectedElementsField;
+            }
+            set
+            {
+                this.protectedElementsField = value;
+            }
+        }
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string checksum
+        {
+            get
+            {
+                return this.checksumField;
+            }
+            set
+            {
+                this.checksumField = value;
+            }
+        }
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public System.DateTime creationDate
+        {
+            get
+            {
+                return this.creationDateField;
+            }
+            set
+            {
+                this.creationDateField = value;
+            }
+        }
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string systemName
+        {
+            get
+            {
+                return this.systemNameField;
+            }
+            set
+            {
+                this.systemNameField = value;
+            }
+        }
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string swVersion
+        {
+            get
+            {
+                return this.swVersionField;
+            }
+            set
+            {
+                this.swVersionField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "urn:abb-robotics-safety-controller-configuration")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class ConfigurationSealTypeProtectedElements
+    {
+
+        private string checksumField;
+
+        /// <remarks/>
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string checksum
+        {
+            get
+            {
+                return this.checksumField;
+            }
+            set
+            {
+                this.checksumField = value;
+            }
+        }
+    }
+    #endregion
+    #region ValidationInformationType
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "urn:abb-robotics-safety-controller-configuration")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public class ValidationInformationType
+    {
     }
     #endregion
     #region LockInformationType

@@ -5,6 +5,110 @@ namespace VisualSafeMove2Configurations.Versions.Latest.Simplified {
     [System.SerializableAttribute ()]
     [System.Diagnostics.DebuggerStepThroughAttribute ()]
     [System.ComponentModel.DesignerCategoryAttribute ("code")]
+    [System.Xml.Serialization.XmlTypeAttribute (AnonymousType = true, Namespace = "urn:abb-robotics-simplified-safety-controller-configuration")]
+    [System.Xml.Serialization.XmlRootAttribute (Namespace = "urn:abb-robotics-simplified-safety-controller-configuration", IsNullable = false)]
+    public class SimplifiedSafetyConfiguration {
+
+        private Tool[] toolField;
+
+        [System.Xml.Serialization.XmlElementAttribute ("Tool")]
+        public Tool[] Tool {
+            get {
+                return this.toolField;
+            }
+            set {
+                this.toolField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute ("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute ()]
+    [System.Diagnostics.DebuggerStepThroughAttribute ()]
+    [System.ComponentModel.DesignerCategoryAttribute ("code")]
+    [System.Xml.Serialization.XmlTypeAttribute (Namespace = "urn:abb-robotics-simplified-safety-controller-configuration")]
+    public class Position {
+
+        private double xField;
+
+        private double yField;
+
+        private double zField;
+
+        [System.Xml.Serialization.XmlAttributeAttribute ()]
+        public double x {
+            get {
+                return this.xField;
+            }
+            set {
+                this.xField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlAttributeAttribute ()]
+        public double y {
+            get {
+                return this.yField;
+            }
+            set {
+                this.yField = value;
+            }
+        }
+
+        [System.Xml.Serialization.XmlAttributeAttribute ()]
+        public double z {
+            get {
+                return this.zField;
+            }
+            set {
+                this.zField = value;
+            }
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute ("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute ()]
+    [System.Diagnostics.DebuggerStepThroughAttribute ()]
+    [System.ComponentModel.DesignerCategoryAttribute ("code")]
+    [System.Xml.Serialization.XmlTypeAttribute (Namespace = "urn:abb-robotics-simplified-safety-controller-configuration")]
+    public class Pose {
+
+        private Position translationField;
+
+        private Quaternion quaternionField;
+
+        public Position Translation {
+            get {
+                return this.translationField;
+            }
+            set {
+                this.translationField = value;
+            }
+        }
+
+        public Quaternion Quaternion {
+            get {
+                return this.quaternionField;
+            }
+            set {
+                this.quaternionField = value;
+            }
+        }
+    }
+
+    [System.Xml.Serialization.XmlIncludeAttribute (typeof (Lozenge))]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute ("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute ()]
+    [System.Diagnostics.DebuggerStepThroughAttribute ()]
+    [System.ComponentModel.DesignerCategoryAttribute ("code")]
+    [System.Xml.Serialization.XmlTypeAttribute (Namespace = "urn:abb-robotics-simplified-safety-controller-configuration")]
+    public class SphereSweptVolume {
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute ("xsd", "4.6.1055.0")]
+    [System.SerializableAttribute ()]
+    [System.Diagnostics.DebuggerStepThroughAttribute ()]
+    [System.ComponentModel.DesignerCategoryAttribute ("code")]
     [System.Xml.Serialization.XmlTypeAttribute (Namespace = "urn:abb-robotics-simplified-safety-controller-configuration")]
     public class Tool {
 
