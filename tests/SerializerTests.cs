@@ -3,9 +3,11 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml.Linq;
+using System.Xml.Schema;
 using VisualSafeMove2Configurations;
 using VisualSafeMove2Configurations.LockManager;
 using VisualSafeMove2Configurations.Versions.Latest;
+using VisualSafeMove2Configurations.Versions.V1_0;
 using Xunit;
 
 public class SerializerTests
@@ -146,5 +148,38 @@ public class SerializerTests
         Assert.Throws<InvalidOperationException>(() => ChecksumHelper.IsChecksumValid(noSeal));
         Assert.Throws<InvalidOperationException>(() => ChecksumHelper.WriteProtectedElementsChecksum(noSeal));
         Assert.Throws<InvalidOperationException>(() => ChecksumHelper.WriteProtectedElementsChecksum(noProtectedElements));
+    }
+
+    [Fact]
+    public void ASealedConfigurationPassesItsSchema()
+    {
+        new DefaultSafetyConfigurationSerializer().Validate(SavedConfiguration());
+    }
+
+    [Fact]
+    public void TheVersion1_0SchemaTakesFilesWithoutSwVersionOnly()
+    {
+        string path = Path.GetTempFileName();
+        var serializer = new V1_0_SafetyConfigurationSerializer();
+        serializer.Serialize(path, NewConfiguration());
+
+        Assert.Null(XElement.Load(path).Element(ns + "ConfigurationSeal").Attribute("swVersion"));
+        serializer.Validate(path);
+        Assert.Throws<XmlSchemaValidationException>(() => serializer.Validate(SavedConfiguration()));
+    }
+
+    [Fact]
+    public void AFileThatBreaksTheSchemaIsRefused()
+    {
+        string path = SavedConfiguration();
+        XElement configuration = XElement.Load(path);
+        configuration.Element(ns + "ConfigurationSeal").SetAttributeValue("creationDate", "yesterday");
+        configuration.Save(path);
+        string noSeal = Path.GetTempFileName();
+        File.WriteAllText(noSeal, "<SafetyConfiguration xmlns=\"urn:abb-robotics-safety-controller-configuration\" version=\"1.0\" />");
+
+        var serializer = new DefaultSafetyConfigurationSerializer();
+        Assert.Throws<XmlSchemaValidationException>(() => serializer.Validate(path));
+        Assert.Throws<XmlSchemaValidationException>(() => serializer.Validate(noSeal));
     }
 }
