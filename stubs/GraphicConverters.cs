@@ -54,7 +54,8 @@ namespace RobotStudio.Services.GraphicConverters.SVG
         string ToDocument(Vector3 point)
         {
             double u = Scale * point.x;
-            double v = -Scale * point.y;
+            // 0 - y rather than -y, so that y = 0 is written as 0 and not as -0.
+            double v = 0 - Scale * point.y;
             minU = Math.Min(minU, u);
             minV = Math.Min(minV, v);
             maxU = Math.Max(maxU, u);

@@ -58,10 +58,9 @@ namespace VisualSafeMove2Configurations.Report {
     }
 
     public override string ToString() {
-      if (type == "INV") return $"NOT({Inputs[0].Name})";
-      if (type == "EDGE") return $"EDGE({Inputs[0].Name},{Inputs[1].Name})";
-      // Inputs of INV and EDGE print by name only here, while other types expand nested formulas
-      // joined by the operator.
+      if (type == "INV" || type == "EDGE") return GetInputsString();
+      // INV and EDGE print only their formula, while other types name their result signal and
+      // join the expanded inputs by the operator.
       return $"{Result.Name} := {string.Join($" {type} ", Inputs.Select(x => x.GetInputsString()))}";
     }
 

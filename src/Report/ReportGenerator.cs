@@ -87,9 +87,10 @@ namespace VisualSafeMove2Configurations.Report
                 // Create a new temp directory
                 try
                 {
-                    // Each call makes a fresh temp folder and overwrites basePath, so a folder
-                    // made by an earlier call is no longer reached by Dispose.
-                    basePath = CreateTempDirectory();
+                    // The first call makes the temp folder and later calls write into it, so
+                    // Dispose removes all that was written.
+                    if (string.IsNullOrEmpty(basePath))
+                        basePath = CreateTempDirectory();
                     ReportFileName = Path.Combine(basePath, ReportName);
 
                     // Get a stream to the XSLT file

@@ -7,7 +7,7 @@ namespace VisualSafeMove2Configurations.Report {
 
   static class XElementExtensions {
     /// <summary>
-    /// Throws if a matching element lacks the id attribute, because GetAttribute uses First.
+    /// Throws if a matching element lacks the id attribute, because GetAttribute returns null.
     /// </summary>
     public static IEnumerable<XElement> FindElementsById(this XElement element, string name, string idAttribute, string idToLookFor) {
       foreach (var item in element.FindElements(name)) {
@@ -30,9 +30,8 @@ namespace VisualSafeMove2Configurations.Report {
     }
 
     public static XAttribute GetAttribute(this XElement element, string attributeName) {
-      // The name match ignores case. Throws InvalidOperationException when no such attribute
-      // exists.
-      return element.Attributes().First(a => a.Name.LocalName.Equals(attributeName, StringComparison.InvariantCultureIgnoreCase));
+      // The name match ignores case. Returns null when no such attribute exists.
+      return element.Attributes().FirstOrDefault(a => a.Name.LocalName.Equals(attributeName, StringComparison.InvariantCultureIgnoreCase));
     }
 
     public static int GetAttributeInt(this XElement element, string attributeName) {
