@@ -16,10 +16,8 @@ public class ConfigurationTests
     [Fact]
     public void TheVersionIsReadFromTheSafetyConfigurationOrIsNull()
     {
-        string versioned = Path.GetTempFileName();
-        File.WriteAllText(versioned, "<Sealed><SafetyConfiguration Version=\"2.1\" /></Sealed>");
-        string unversioned = Path.GetTempFileName();
-        File.WriteAllText(unversioned, "<SafetyConfiguration />");
+        string versioned = SerializerTests.FileWith("<Sealed><SafetyConfiguration Version=\"2.1\" /></Sealed>");
+        string unversioned = SerializerTests.FileWith("<SafetyConfiguration />");
 
         Assert.Equal("2.1", SafetyConfigurationHelper.GetSafetyConfigurationVersion(versioned));
         Assert.Null(SafetyConfigurationHelper.GetSafetyConfigurationVersion(unversioned));

@@ -124,8 +124,7 @@ public class ReportTests
     [Fact]
     public void TheSystemNameIsTheSealsOrEmpty()
     {
-        string unnamed = Path.GetTempFileName();
-        File.WriteAllText(unnamed, "<SafetyConfiguration><ConfigurationSeal checksum=\"\" /></SafetyConfiguration>");
+        string unnamed = SerializerTests.FileWith("<SafetyConfiguration><ConfigurationSeal checksum=\"\" /></SafetyConfiguration>");
 
         Assert.Equal("Cell 7", NewGenerator().GetSystemName());
         Assert.Equal("", NewGenerator(unnamed).GetSystemName());

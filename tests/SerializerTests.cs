@@ -32,6 +32,13 @@ public class SerializerTests
         };
     }
 
+    internal static string FileWith(string text)
+    {
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, text);
+        return path;
+    }
+
     internal static string SavedConfiguration()
     {
         string path = Path.GetTempFileName();
@@ -138,10 +145,8 @@ public class SerializerTests
     [Fact]
     public void AFileWithoutSealOrProtectedElementsIsRefused()
     {
-        string noSeal = Path.GetTempFileName();
-        File.WriteAllText(noSeal, "<SafetyConfiguration version=\"1.0\"><Other checksum=\"\" /></SafetyConfiguration>");
-        string noProtectedElements = Path.GetTempFileName();
-        File.WriteAllText(noProtectedElements, "<SafetyConfiguration version=\"1.0\"><ConfigurationSeal checksum=\"\" /></SafetyConfiguration>");
+        string noSeal = FileWith("<SafetyConfiguration version=\"1.0\"><Other checksum=\"\" /></SafetyConfiguration>");
+        string noProtectedElements = FileWith("<SafetyConfiguration version=\"1.0\"><ConfigurationSeal checksum=\"\" /></SafetyConfiguration>");
 
         Assert.Throws<InvalidOperationException>(() => ChecksumHelper.WriteNewChecksum(noSeal));
         Assert.Throws<InvalidOperationException>(() => ChecksumHelper.WriteNewCheckSum(noSeal, "0AFF"));
@@ -175,8 +180,7 @@ public class SerializerTests
         XElement configuration = XElement.Load(path);
         configuration.Element(ns + "ConfigurationSeal").SetAttributeValue("creationDate", "yesterday");
         configuration.Save(path);
-        string noSeal = Path.GetTempFileName();
-        File.WriteAllText(noSeal, "<SafetyConfiguration xmlns=\"urn:abb-robotics-safety-controller-configuration\" version=\"1.0\" />");
+        string noSeal = FileWith("<SafetyConfiguration xmlns=\"urn:abb-robotics-safety-controller-configuration\" version=\"1.0\" />");
 
         var serializer = new DefaultSafetyConfigurationSerializer();
         Assert.Throws<XmlSchemaValidationException>(() => serializer.Validate(path));
