@@ -82,7 +82,13 @@ public class ReportTests
         using (var generator = NewGenerator())
         {
             await generator.GenerateHtmlReport(CancellationToken.None, true);
-            string images = Path.Combine(Path.GetDirectoryName(generator.ReportFileName), "Images");
+            string folder = Path.GetDirectoryName(generator.ReportFileName);
+            string images = Path.Combine(folder, "Images");
+
+            // The report shows each zone's picture by its path relative to the report.
+            string[] sources = Regex.Matches(File.ReadAllText(generator.ReportFileName), "<img src=\"([^\"]*)\"").Select(match => match.Groups[1].Value).ToArray();
+            Assert.Equal(new[] { "Images/1/Cell.svg", "Images/1/Table.svg", "Images/2/Track.svg" }, sources);
+            Assert.All(sources, source => Assert.True(File.Exists(Path.Combine(folder, source))));
 
             Assert.Equal(new[] { "Cell.svg", "StationSvg.svg", "Table.svg" }, Directory.GetFiles(Path.Combine(images, "1")).Select(Path.GetFileName).OrderBy(name => name));
             Assert.Equal(new[] { "StationSvg.svg", "Track.svg" }, Directory.GetFiles(Path.Combine(images, "2")).Select(Path.GetFileName).OrderBy(name => name));

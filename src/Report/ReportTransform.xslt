@@ -23,6 +23,9 @@
       <xsl:for-each select="@*">
         <xsl:value-of select="concat(' ', local-name(), '=&quot;', ., '&quot;')" />
       </xsl:for-each>
+      <xsl:if test="local-name() = 'SafeZone'">
+        <img src="Images/{ancestor::*[local-name() = 'DriveModuleConfiguration']/@driveModuleId}/{@name}.svg" />
+      </xsl:if>
       <xsl:apply-templates select="*" />
     </div>
   </xsl:template>
