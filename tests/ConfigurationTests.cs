@@ -61,7 +61,7 @@ public class ConfigurationTests
     }
 
     [Fact]
-    public async Task PoseCreateReadsTheBaseFrameWithZeroWhereTheControllerHasNone()
+    public async Task PoseCreateReadsTheBaseFrameWithNoOffsetOrRotationWhereTheControllerHasNone()
     {
         var connection = new RobControllerConnection();
         connection.Configuration.SetAttributeValue("MOC", "ROBOT", "rob1", "base_frame_pos_x", "1200.5");
@@ -79,6 +79,10 @@ public class ConfigurationTests
         Assert.Equal(0, pose.Quaternion.q2);
         Assert.Equal(0, pose.Quaternion.q3);
         Assert.Equal(0.7071, pose.Quaternion.q4);
+
+        // Without any orientation on the controller the base frame is not rotated.
+        Matrix4 unrotated = (await LatestPose.Create(connection, "ROBOT", "rob2")).GetMatrix();
+        Assert.True(unrotated.x.AlmostEquals(new Vector3(1, 0, 0)));
     }
 
     [Fact]

@@ -909,7 +909,7 @@ namespace VisualSafeMove2Configurations.Versions.Latest
                 },
                 Quaternion = new Quaternion()
                 {
-                    q1 = await connection.Configuration.TryGetAttributeValue<double>("MOC", cfgType, instanceName, "base_frame_orient_u0", 0D),
+                    q1 = await connection.Configuration.TryGetAttributeValue<double>("MOC", cfgType, instanceName, "base_frame_orient_u0", 1D),
                     q2 = await connection.Configuration.TryGetAttributeValue<double>("MOC", cfgType, instanceName, "base_frame_orient_u1", 0D),
                     q3 = await connection.Configuration.TryGetAttributeValue<double>("MOC", cfgType, instanceName, "base_frame_orient_u2", 0D),
                     q4 = await connection.Configuration.TryGetAttributeValue<double>("MOC", cfgType, instanceName, "base_frame_orient_u3", 0D)
