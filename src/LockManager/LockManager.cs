@@ -65,12 +65,12 @@ namespace VisualSafeMove2Configurations.LockManager
             XmlDocument doc = new XmlDocument() { PreserveWhitespace = true };
             doc.Load(fileName);
 
-            XmlNode cL_Cfg_node = FindConfigurationSeal(doc);
+            XmlNode configurationSealNode = FindConfigurationSeal(doc);
 
-            if (cL_Cfg_node != null)
+            if (configurationSealNode != null)
             {
                 // Throws NullReferenceException when the seal has no checksum attribute.
-                cL_Cfg_node.Attributes[xmlConstants.xmlConstantsAttributes.attrNameChecksum].Value = newCheckSum;
+                configurationSealNode.Attributes[xmlConstants.xmlConstantsAttributes.attrNameChecksum].Value = newCheckSum;
                 doc.Save(fileName);
             }
             else
@@ -152,7 +152,7 @@ namespace VisualSafeMove2Configurations.LockManager
         /// </summary>
         private static string CalculateProtectedElementsChecksum(XmlDocument doc)
         {
-            var md5object = SHA256.Create();
+            var sha256 = SHA256.Create();
             using (var ms = new MemoryStream())
             {
                 XmlWriterSettings xws = new XmlWriterSettings();
@@ -164,7 +164,7 @@ namespace VisualSafeMove2Configurations.LockManager
                 GetAllProtectedElements(doc.DocumentElement, writer);
                 writer.Flush();
                 ms.Seek(0, SeekOrigin.Begin);
-                return md5CalculationWithRCCode.MakeChecksumString(md5object.ComputeHash(ms));
+                return md5CalculationWithRCCode.MakeChecksumString(sha256.ComputeHash(ms));
             }
         }
 
@@ -192,9 +192,9 @@ namespace VisualSafeMove2Configurations.LockManager
                 }
             }
 
-            foreach (var item in node.ChildNodes)
+            foreach (XmlNode item in node.ChildNodes)
             {
-                GetAllProtectedElements(item as XmlNode, writer);
+                GetAllProtectedElements(item, writer);
             }
         }
 
@@ -202,22 +202,21 @@ namespace VisualSafeMove2Configurations.LockManager
         {
             // Only SafetyConfiguration as the document root is searched, and only its direct
             // children; if a name repeats, the last match wins.
-            var node = FindSafetyConfigCategory(doc, xmlConstants.xmlConstantsTags.tagNameConfigSealedNode);
-            return node;
+            return FindSafetyConfigCategory(doc, xmlConstants.xmlConstantsTags.tagNameConfigSealedNode);
         }
 
         private static XmlNode FindProtectedElements(XmlDocument doc)
         {
-            var safetyConfigurationNode = FindConfigurationSeal(doc);
+            var configurationSealNode = FindConfigurationSeal(doc);
 
             XmlNode node = null;
 
-            if (safetyConfigurationNode == null)
+            if (configurationSealNode == null)
             {
                 return node;
             }
 
-            foreach (XmlNode cfg_child_node in safetyConfigurationNode.ChildNodes)
+            foreach (XmlNode cfg_child_node in configurationSealNode.ChildNodes)
             {
                 if (cfg_child_node.Name.Equals(xmlConstants.xmlConstantsTags.tagNameProtectedElementsNode))
                 {
