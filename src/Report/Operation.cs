@@ -39,14 +39,14 @@ namespace VisualSafeMove2Configurations.Report {
     /// nested formula. Returns false when nothing matched.
     /// </summary>
     public bool TryMerge(Operation operation) {
-      bool Match = false;
+      bool match = false;
       for (int i = 0; i < Inputs.Count; i++) {
         if (Inputs[i].Name == operation.Result.Name) {
-          Match = true;
+          match = true;
           Inputs[i] = operation;
         }
       }
-      return Match;
+      return match;
     }
 
     public string GetInputsString() {

@@ -104,7 +104,7 @@ namespace VisualSafeMove2Configurations.Report
                     string fileName = Path.Combine(xslPath, "ReportTransform." + twoLetterlang + ".xslt");
 
                     if (File.Exists(fileName) == false)
-                        fileName = Path.Combine(xslPath, "ReportTransform" + ".xslt");
+                        fileName = Path.Combine(xslPath, "ReportTransform.xslt");
                     if (File.Exists(fileName) == false)
                         throw new ReportGenerationException("Unable to find XSLT file: " + fileName);
 
@@ -129,13 +129,10 @@ namespace VisualSafeMove2Configurations.Report
                                     // byte.
                                     output.Position = 0;
 
-                                    using (StreamReader sr = new StreamReader(output))
+                                    // Write the output to file
+                                    using (Stream fileOutput = new FileStream(ReportFileName, FileMode.Create, FileAccess.ReadWrite))
                                     {
-                                        // Write the output to file
-                                        using (Stream fileOutput = new FileStream(ReportFileName, FileMode.Create, FileAccess.ReadWrite))
-                                        {
-                                            output.CopyTo(fileOutput);
-                                        }
+                                        output.CopyTo(fileOutput);
                                     }
                                 }
                             }

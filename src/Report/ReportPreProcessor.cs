@@ -139,10 +139,10 @@ namespace VisualSafeMove2Configurations.Report
             {
                 // A safeRangeId with no matching SafeRange throws KeyNotFoundException and aborts
                 // the report.
-                int i = aspElement.GetAttributeInt("safeRangeId");
+                int id = aspElement.GetAttributeInt("safeRangeId");
 
                 aspElement.Remove();
-                ranges[i].Add(aspElement);
+                ranges[id].Add(aspElement);
             }
         }
 

@@ -47,9 +47,9 @@ namespace VisualSafeMove2Configurations.Report {
       Dictionary<int, XElement> results = new Dictionary<int, XElement>();
 
       foreach (var item in element.FindElements(name)) {
-        var idAttribute = item.GetAttributeInt(idAttributeName);
+        var id = item.GetAttributeInt(idAttributeName);
         // Dictionary.Add throws on a duplicate id.
-        results.Add(idAttribute, item);
+        results.Add(id, item);
       }
       return results;
     }

@@ -36,7 +36,7 @@ namespace VisualSafeMove2Configurations.Report {
       if (station == null)
         CanGenerateImageReason = CanGenerateZoneImagesReasons.InvalidStation;
 
-      // At the moment we only support tsk-frames with 0 rotation
+      // At the moment we only support task frames with 0 rotation
       if (!taskFrame.EulerZYX.AlmostEquals(default(Vector3)))
         CanGenerateImageReason = CanGenerateZoneImagesReasons.InvalidTaskFrameRotation;
     }
@@ -225,13 +225,11 @@ namespace VisualSafeMove2Configurations.Report {
       }
 
       public string DocX(double x) {
-        double d = TransformX(x);
-        return FormatValue(d);
+        return FormatValue(TransformX(x));
       }
 
       public string DocY(double y) {
-        double d = TransformY(y);
-        return FormatValue(d);
+        return FormatValue(TransformY(y));
       }
     }
 
