@@ -898,8 +898,7 @@ namespace VisualSafeMove2Configurations.Versions.Latest
 
         public async static Task<Pose> Create(RobControllerConnection connection, string cfgType, string instanceName)
         {
-
-            Pose safetyPose = new Pose()
+            return new Pose()
             {
                 Translation = new Position()
                 {
@@ -915,8 +914,6 @@ namespace VisualSafeMove2Configurations.Versions.Latest
                     q4 = await connection.Configuration.TryGetAttributeValue<double>("MOC", cfgType, instanceName, "base_frame_orient_u3", 0D)
                 }
             };
-
-            return safetyPose;
         }
 
         public Pose()
